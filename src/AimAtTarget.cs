@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class AimAtTarget : MonoBehaviour {
+	public Transform target;
+	
+	void Start () {
+	
+	}
+	
+	void Update () {
+
+		transform.LookAt (target);
+
+			}
+}

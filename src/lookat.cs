@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class lookat : MonoBehaviour {
+	public Transform target;
+	
+	void Start () {
+	
+	}
+	
+	void Update () {
+
+		transform.LookAt (target);
+
+			}
+}
