@@ -39,7 +39,7 @@ public class carselector : MonoBehaviour {
 		// Resets to the compact on every garage load, so a pick only carries into play if made
 		// after this.
 		carselected=1;
-		updatecash (carselected);
+		updatecash (carselected - 1);
 	}
 	
 

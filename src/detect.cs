@@ -24,13 +24,13 @@ public class detect : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Exit also activates the camera, so once shown it stays on.
+	/// Exit turns the camera off again.
 	/// </summary>
 	void OnTriggerExit(Collider collid)
 	{
 		if (collid.gameObject.tag == "Terrain")
 		{
-			SideCamera.gameObject.SetActive(true);
+			SideCamera.gameObject.SetActive(false);
 			print ("kkkkkkkkk");
 			
 		}

@@ -55,11 +55,11 @@ public class gamemanager : MonoBehaviour {
 			panel = "gamepanel";
 			if(carselector.carselected == 3)
 			{
-				Instantiate(pickup,startpoint.transform.position,startpoint.transform.rotation);
+				Instantiate(pikup,startpoint.transform.position,startpoint.transform.rotation);
 			}
 			else if(carselector.carselected == 4)
 			{
-				Instantiate(pikup,startpoint.transform.position,startpoint.transform.rotation);
+				Instantiate(pickup,startpoint.transform.position,startpoint.transform.rotation);
 			}
 			else if(carselector.carselected == 1)
 			{

@@ -184,7 +184,7 @@ public class menumanager : MonoBehaviour {
 	
 	public void menu()
 	{
-		Application.LoadLevel("menupanel");
+		Application.LoadLevel("Menu");
 	}
 	
 	public void free()
