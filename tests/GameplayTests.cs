@@ -13,11 +13,6 @@ public class GameplayTests {
 		Game.Start();
 	}
 
-	static string Text(string name)
-	{
-		return GameObject.Find(name).GetComponent<Text>().text;
-	}
-
 	[Fact]
 	public void Each_mode_button_loads_gameplay_set_up_for_that_mode_with_an_ad()
 	{
@@ -52,9 +47,9 @@ public class GameplayTests {
 	public void The_countdown_shows_minutes_and_seconds_and_ends_in_game_over_with_an_ad()
 	{
 		Game.Do("menumanager free");
-		Assert.Equal("3:20", Text("timertext"));
+		Assert.Equal("3:20", GameObject.Find("timertext").GetComponent<Text>().text);
 		Game.Do("wait 70");
-		Assert.Equal("2:10", Text("timertext"));
+		Assert.Equal("2:10", GameObject.Find("timertext").GetComponent<Text>().text);
 		var output = new StringWriter();
 		Console.SetOut(output);
 		Game.Do("wait 130");
@@ -69,10 +64,10 @@ public class GameplayTests {
 	{
 		PlayerPrefs.SetInt("highscore", 100);
 		Game.Do("menumanager free");
-		Assert.Equal(("   0", "    100"), (Text("scoretext"), Text("highscoretext")));
+		Assert.Equal(("   0", "    100"), (GameObject.Find("scoretext").GetComponent<Text>().text, GameObject.Find("highscoretext").GetComponent<Text>().text));
 		gamemanager.score = 150;
 		Game.Do("wait 0.1");
-		Assert.Equal(("   150", "    150", 150), (Text("scoretext"), Text("highscoretext"), PlayerPrefs.GetInt("highscore")));
+		Assert.Equal(("   150", "    150", 150), (GameObject.Find("scoretext").GetComponent<Text>().text, GameObject.Find("highscoretext").GetComponent<Text>().text, PlayerPrefs.GetInt("highscore")));
 	}
 
 	[Fact]
@@ -83,12 +78,12 @@ public class GameplayTests {
 		Console.SetOut(output);
 		Game.Do("gamemanager pause");
 		Game.Do("wait 10");
-		Assert.Equal(("3:20", 0f, 0f), (Text("timertext"), Time.timeScale, AudioListener.volume));
+		Assert.Equal(("3:20", 0f, 0f), (GameObject.Find("timertext").GetComponent<Text>().text, Time.timeScale, AudioListener.volume));
 		Assert.True(GameObject.Find("pausepanel"));
 		Assert.Contains("AdMob: interstitial shown", output.ToString());
 		Game.Do("gamemanager resume");
 		Game.Do("wait 10");
-		Assert.Equal(("3:10", 1f), (Text("timertext"), Time.timeScale));
+		Assert.Equal(("3:10", 1f), (GameObject.Find("timertext").GetComponent<Text>().text, Time.timeScale));
 		Assert.True(GameObject.Find("gamepanel"));
 	}
 
@@ -135,7 +130,7 @@ public class GameplayTests {
 		Game.Do("menumanager free");
 		Game.Do("wait 10");
 		Game.Do("gamemanager restart");
-		Assert.Equal(("gameplay", "3:20"), (Application.levels[Application.loadedLevel].name, Text("timertext")));
+		Assert.Equal(("gameplay", "3:20"), (Application.levels[Application.loadedLevel].name, GameObject.Find("timertext").GetComponent<Text>().text));
 		Game.Do("gamemanager menu");
 		Assert.Equal("Menu", Application.levels[Application.loadedLevel].name);
 		Assert.True(GameObject.Find("menupanel"));
