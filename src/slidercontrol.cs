@@ -24,9 +24,8 @@ public class slidercontrol : MonoBehaviour {
 		            
 		            GetComponent<AudioSource>().volume =  PlayerPrefs.GetFloat("CurVol");
 		            slider.value = GetComponent<AudioSource>().volume;
-		            // Overrides the loaded value, so the music slider always starts at full
-		            // volume.
-		            slider.value = 1f;
+		            // Full volume until one is saved.
+		            slider.value = PlayerPrefs.GetFloat("CurVol", 1f);
 		        }
 		        else
 		        {
@@ -39,8 +38,8 @@ public class slidercontrol : MonoBehaviour {
 		            AudioListener.volume = PlayerPrefs.GetFloat("Sound");
 		            soundSlider.value = AudioListener.volume;
 
-		            // Same for sound: it starts at 1 despite the stored "Sound" value.
-		            soundSlider.value = 1f;
+		            // Same for sound.
+		            soundSlider.value = PlayerPrefs.GetFloat("Sound", 1f);
 		        }
 		       
 		    }

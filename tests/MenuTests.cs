@@ -137,13 +137,17 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void Sliders_set_and_save_the_music_and_sound_volumes()
+	public void Sliders_set_save_and_restore_the_music_and_sound_volumes()
 	{
 		Game.Do("menumanager setting");
+		Assert.Equal((1f, 1f), (GameObject.Find("slider").GetComponent<Slider>().value, GameObject.Find("soundSlider").GetComponent<Slider>().value));
 		Game.Do("slide slider 0.25");
 		Game.Do("slide soundSlider 0.5");
 		Assert.Equal(0.25f, GameObject.Find("slidercontrol").GetComponent<AudioSource>().volume);
 		Assert.Equal(0.5f, AudioListener.volume);
+		Assert.Equal((0.25f, 0.5f), (PlayerPrefs.GetFloat("CurVol"), PlayerPrefs.GetFloat("Sound")));
+		Game.Do("menumanager menu");
+		Assert.Equal((0.25f, 0.5f), (GameObject.Find("slider").GetComponent<Slider>().value, GameObject.Find("soundSlider").GetComponent<Slider>().value));
 		Assert.Equal((0.25f, 0.5f), (PlayerPrefs.GetFloat("CurVol"), PlayerPrefs.GetFloat("Sound")));
 	}
 
