@@ -22,10 +22,9 @@ public class slidercontrol : MonoBehaviour {
 		        {
 		           
 		            
-		            GetComponent<AudioSource>().volume =  PlayerPrefs.GetFloat("CurVol");
-		            slider.value = GetComponent<AudioSource>().volume;
 		            // Full volume until one is saved.
-		            slider.value = PlayerPrefs.GetFloat("CurVol", 1f);
+		            GetComponent<AudioSource>().volume =  PlayerPrefs.GetFloat("CurVol", 1f);
+		            slider.value = GetComponent<AudioSource>().volume;
 		        }
 		        else
 		        {
@@ -35,11 +34,9 @@ public class slidercontrol : MonoBehaviour {
 		        if (soundSlider)
 		        {
 		            
-		            AudioListener.volume = PlayerPrefs.GetFloat("Sound");
+		            AudioListener.volume = PlayerPrefs.GetFloat("Sound", 1f);
 		            soundSlider.value = AudioListener.volume;
 
-		            // Same for sound.
-		            soundSlider.value = PlayerPrefs.GetFloat("Sound", 1f);
 		        }
 		       
 		    }
